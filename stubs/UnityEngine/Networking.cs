@@ -37,7 +37,7 @@ namespace UnityEngine.Networking
                 result = Result.ConnectionError;
             }
 
-            return new AsyncOperation { isDone = true };
+            return new AsyncOperation();
         }
 
         public void Dispose()

@@ -251,9 +251,9 @@ namespace UnityEngine
         }
     }
 
+    // The stand-in's requests finish when sent, so a routine waiting on one resumes the next frame.
     public class AsyncOperation
     {
-        public bool isDone { get; internal set; }
     }
 
     /// <summary>
@@ -277,9 +277,7 @@ namespace UnityEngine
 
             foreach (Routine routine in routines.ToArray())
             {
-                AsyncOperation operation = routine.body.Current as AsyncOperation;
-
-                if (Time.time >= routine.resumeAt && (operation == null || operation.isDone) && !Step(routine))
+                if (Time.time >= routine.resumeAt && !Step(routine))
                     routines.Remove(routine);
             }
 
