@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 
 namespace Tests
 {
-    // The pop-up system is one instance for the process, so each test runs frames until its pop-ups are gone.
+    // The pop-up system is one per process, so each test runs frames until its pop-ups are gone.
     public class ToastTests
     {
         private static void Run(float seconds)
@@ -29,6 +29,7 @@ namespace Tests
             Directory.SetCurrentDirectory(AppContext.BaseDirectory);
             ZallarexToastSystem.Show("First Win", "Win a match.", "ACH_FIRST_WIN");
             Run(1f);
+            EngineLoop.LoadScene();
             ZallarexToastSystem.Show("Explorer", "Visit every zone.", "ACH_NO_ICON");
             Run(0.4f);
 

@@ -43,6 +43,7 @@ namespace Steamworks
         private void CreateToast(string title, string desc, string achId)
         {
             GameObject canvasObj = new GameObject("ToastCanvas");
+            DontDestroyOnLoad(canvasObj);
             Canvas canvas = canvasObj.AddComponent<Canvas>();
             canvas.renderMode = RenderMode.ScreenSpaceOverlay;
             // A high sorting order draws the pop-up above overlay canvases with lower orders.
@@ -149,7 +150,7 @@ namespace Steamworks
                 time += Time.deltaTime;
 
                 // Lerp clamps t to 1, so an overshooting last frame still lands exactly on target.
-                rect.anchoredPosition = Vector2.Lerp(start, target, time / duration);
+                rect.anchoredPosition = new Vector2(Vector2.Lerp(start, target, time / duration).x, rect.anchoredPosition.y);
 
                 yield return null;
             }
@@ -176,6 +177,14 @@ namespace Steamworks
             activeToasts.Remove(rect);
 
             Destroy(toastObj);
+
+            Sprite icon = rect.GetChild(0).GetComponent<Image>().sprite;
+
+            if (icon != null)
+            {
+                Destroy(icon.texture);
+                Destroy(icon);
+            }
 
             Reposition();
         }
@@ -234,6 +243,7 @@ namespace Steamworks
 
                 // Destroyed once the clip's length has elapsed, so playback is not cut short.
                 Destroy(soundObj, clip.length);
+                Destroy(clip, clip.length);
             }
         }
     }

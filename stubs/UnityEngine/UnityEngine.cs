@@ -1,5 +1,5 @@
 // Stands in for the Unity engine: only the members that the game's scripts call, with a frame loop
-// (EngineLoop.RunFrame) in place of the engine's own. It draws nothing and loads no scenes.
+// (EngineLoop.RunFrame) in place of the engine's own. It draws nothing.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,9 +21,11 @@ namespace UnityEngine
             EngineLoop.destroyAt.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
         }
 
-        // The stand-in loads no scenes, so there is nothing to keep alive across them.
+        internal static List<Object> kept = new List<Object>();
+
         public static void DontDestroyOnLoad(Object target)
         {
+            kept.Add(target);
         }
 
         public static T[] FindObjectsOfType<T>() where T : Component
@@ -104,6 +106,11 @@ namespace UnityEngine
 
             if (parent != null)
                 parent.children.Add(this);
+        }
+
+        public Transform GetChild(int index)
+        {
+            return children[index];
         }
     }
 
@@ -198,7 +205,7 @@ namespace UnityEngine
             this.height = height;
         }
 
-        // Takes the decoded image's size; the stand-in keeps no pixels, as it draws nothing.
+        // Keeps the decoded image's size only, as the stand-in draws nothing.
         public bool LoadImage(byte[] data)
         {
             ImageResult image = ImageResult.FromMemory(data, ColorComponents.RedGreenBlueAlpha);
@@ -211,10 +218,11 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Rect rect { get; private set; }
+        public Texture2D texture { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { rect = rect };
+            return new Sprite { rect = rect, texture = texture };
         }
     }
 
@@ -251,7 +259,7 @@ namespace UnityEngine
         }
     }
 
-    // The stand-in's requests finish when sent, so a routine waiting on one resumes the next frame.
+    // Requests finish when sent, so a routine waiting on one resumes the next frame.
     public class AsyncOperation
     {
     }
@@ -289,6 +297,13 @@ namespace UnityEngine
                 if (gameObject != null)
                     gameObject.DestroyWithChildren();
             }
+        }
+
+        // A scene load: destroys the root objects that DontDestroyOnLoad did not keep.
+        public static void LoadScene()
+        {
+            foreach (GameObject root in GameObject.live.Where(g => g.transform.parent == null && !Object.kept.Contains(g)).ToArray())
+                root.DestroyWithChildren();
         }
 
         // Runs the routine up to its first yield, as the engine does.
